@@ -1,0 +1,62 @@
+using UnityEngine;
+using CinemaDirector;
+
+/// <summary>
+/// Intro scene. It selects the level, hides the minimap, plays the cutscene and sets the firstStart
+/// flag.
+/// </summary>
+public class IntroPreload : LevelState 
+{
+	private GameManager _gameManager;
+
+    public IntroPreload(GameManager input)
+    {
+        _gameManager = input;
+        _gameManager.gameCamera = Camera.main;
+    }
+
+    public override void Init()
+    {
+        if (_gameManager.levelOutController.SelectLevel(_gameManager.levelInController.GetCurrentLevel().info))
+        {
+            NJGMap.instance.gameObject.SetActive(false);
+            _gameManager.GameLoaded();
+            _gameManager.gameCamera.gameObject.SetActive(false);
+            _gameManager.StartCutsceneByType(_gameManager.levelInController.GetCurrentLevel().cutsceneType);
+
+            Debug.Log("IntroPreload > Level: " + _gameManager.levelInController.GetCurrentLevel().info.id + " loaded");
+        }
+        else
+        {
+            Debug.LogError("Preload > LevelOutput NotFound!");
+        }
+    }
+
+    /// <summary>
+    /// Returns this even after gameLoaded, so the flag write and OnReturnToMenu run again on every
+    /// update while this state stays current.
+    /// </summary>
+    public override LevelState UpdateState(GameManager input)
+    {
+        if (input.gameLoaded)
+        {
+            PlayerPrefsExt.SetBool(PlayerPrefsExt.PrefKeys.firstStart, true);
+            input.OnReturnToMenu();
+
+            LevelState empty = new Empty();
+
+            return this;
+        }
+
+        return this;
+    }
+
+    public override void SwitchState()
+    {
+        base.SwitchState();
+    }
+
+    protected override void Dispose()
+    {
+    }
+}
