@@ -44,12 +44,12 @@ public class Intro : LevelState {
         // Main camera is off while the cutscene plays and is turned back on in
         // HandleCutsceneFinished.
         _mainCamera.gameObject.SetActive(false);
-		_cutscene = Instantiate(input.levelInController.GetCurrentLevel().cutscene.gameObject) as GameObject;
+		_cutscene = GameObject.Instantiate(input.levelInController.GetCurrentLevel().cutscene.gameObject) as GameObject;
         _cutscene.GetComponent<Cutscene>().Play();
 		_cutscene.GetComponent<Cutscene>().CutsceneFinished += this.HandleCutsceneFinished;
     }
     void HandleCutsceneFinished (object sender, CutsceneEventArgs e) {			
-        Destroy(_cutscene);
+        GameObject.Destroy(_cutscene);
 		_cutsceneComplete = true;
         _mainCamera.gameObject.SetActive(true);
 		// The callback gets no GameManager, so it goes through GameRoot.instance.game.

@@ -61,7 +61,7 @@ public class InvestigationRideCutscene : LevelState {
 		playerPos += input.player.right * 10;
 		Transform driverDoor = input.player.GetComponent<Truck>().driverDoor;
 		driverDoor.position = new Vector3(driverDoor.position.x, playerPos.y, driverDoor.position.z);
-		_character = Instantiate(input.player.GetComponent<Truck>().driver) as GameObject;
+		_character = GameObject.Instantiate(input.player.GetComponent<Truck>().driver) as GameObject;
 		_character.transform.position = playerPos;
 
 		_character.GetComponent<DriverBehavior>().SetSpeed(1);
@@ -74,7 +74,7 @@ public class InvestigationRideCutscene : LevelState {
 	void CutsceneEnd() {
 		_complete = true;
 		_cutsceneTimer.Reset();
-		Destroy(_character);
+		GameObject.Destroy(_character);
 	}
 	protected override void Dispose () {
 	}

@@ -53,6 +53,7 @@ public class LeaderboardManager : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		instance = this;
+		TryLoadAchievements();
 	}
 
 
@@ -198,13 +199,34 @@ public class LeaderboardManager : MonoBehaviour {
 
 	private void InitAchievement(IAchievement achievement) {
 		if (achievement.completed) {
+			foreach(AchievementUnit unit in localAchievements) {
+				if (unit.id == achievement.id) {
+					unit.DoComplete();
+				}
+			}
 		} 
 	}
 
 	public void ReportScore(int score) {
+		Social.ReportScore(score, leaderboard.id, delegate(bool success) {
+			Debug.Log("LeaderboardManager > ReportScore > " + score + (success ? " reported" : " not reported"));
+		});
 	}
 
 	public void ApplyAchievement(AchievementType type, float progress) {
+		AchievementUnit unit = GetLocalAchievement(type);
+		if (unit == null || (_achievementsInProgress != null && isAchivementCompleted(type))) {
+			AchivementRejected(type);
+			return;
+		}
+		Social.ReportProgress(unit.id, progress, delegate(bool success) {
+			if (success) {
+				Social.LoadAchievements(LoadAchievementsInProgress);
+				AchivementApllied(type);
+			} else {
+				AchivementRejected(type);
+			}
+		});
 	}
 
 	protected virtual void AchivementApllied(AchievementType type) { 

@@ -64,7 +64,7 @@ public class RescueTripCutscene : LevelState {
 	}
 
 	void SetUpCameraMode (GameManager input) {
-		PlayerType playerType = input.levelInController.GetCurrentLevel().spawnController.GetPlayerType;
+		SpawnType playerType = input.levelInController.GetCurrentLevel().spawnController.GetPlayerType;
 	}
 	void PlaceIdleCharacter (GameManager input) {
 		Vector3 playerPos = input.player.position;
@@ -82,7 +82,7 @@ public class RescueTripCutscene : LevelState {
 		}
 		playerPos = new Vector3(playerPos.x, groundPos.y, playerPos.z);
 		driverDoor.position = new Vector3(driverDoor.position.x, groundPos.y, driverDoor.position.z);
-		_character = Instantiate(input.player.GetComponent<Truck>().driver) as GameObject;
+		_character = GameObject.Instantiate(input.player.GetComponent<Truck>().driver) as GameObject;
 		_character.transform.position = playerPos;
 		
 		_character.GetComponent<DriverBehavior>().SetSpeed(1);
@@ -94,7 +94,7 @@ public class RescueTripCutscene : LevelState {
 	void CutsceneEnd() {
 		_complete = true;
 		_cutsceneTimer.Reset();
-		Destroy(_character);
+		GameObject.Destroy(_character);
 	}
 	protected override void Dispose () {
 	}

@@ -11,6 +11,12 @@ public class Timer
 	protected DateTime _lastTime;
 	protected float _timeLimit;
 	protected bool _timerStarted = false;
+	protected float _stoppedAt;
+	#endregion
+
+	#region EVENTS
+	public delegate void TimeUpDelegate();
+	public event TimeUpDelegate onTimeUp;
 	#endregion
 
 	#region PUBLIC_PROPERTYS
@@ -26,6 +32,11 @@ public class Timer
 		}
 	}
 	public float SetTimeLimit { set{ this._timeLimit = value; } }
+	/// <summary>
+	/// Seconds run; once stopped by time up it keeps the seconds run until then.
+	/// </summary>
+	public float GetCurrentTime { get { return _timerStarted ? (float)TimerTime.TotalSeconds : _stoppedAt; } }
+	public float GetTimeRest { get { return Mathf.Max(0, _timeLimit - GetCurrentTime); } }
 	#endregion
 	#region PUBLIC_FUNC
 	public void StartTimer()
@@ -45,11 +56,30 @@ public class Timer
 		if (dateTime.TotalSeconds > this._timeLimit)
 			this.OnTimeUp ();
 	}
+	/// <summary>
+	/// Stops the timer and clears the seconds run; StartTimer starts it again.
+	/// </summary>
+	public void Reset ()
+	{
+		_timerStarted = false;
+		_stoppedAt = 0;
+	}
+	/// <summary>
+	/// Whole minutes and seconds as "mm:ss", like UIController's timer; hours are left out.
+	/// </summary>
+	public static string TimeStatusInString (float seconds)
+	{
+		TimeSpan time = TimeSpan.FromSeconds(Mathf.FloorToInt(seconds));
+		return string.Format("{0:D2}:{1:D2}", new object[]{time.Minutes, time.Seconds});
+	}
 	#endregion
 	#region PRIVATE_FUNC
 	protected virtual void OnTimeUp()
 	{
+		_stoppedAt = GetCurrentTime;
 		_timerStarted = false;
+		if (onTimeUp != null)
+			onTimeUp ();
 	}
 	#endregion
 }

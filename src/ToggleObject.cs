@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 
 [Serializable]
-public class ToggleObject {
+public class ToggleObject : MonoBehaviour {
 
 	public event EventHandler ToggleEvent;
 	public delegate void EventHandler(object sender);

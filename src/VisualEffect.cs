@@ -70,3 +70,35 @@ public class SoundEffect : Effect
 		}
 	}
 }
+
+/// <summary>
+/// Puts a copy of the particle prefab under the carrier on Start and removes it on Stop; the
+/// copy's PrecipitationBehavior gets the target.
+/// </summary>
+[System.Serializable]
+public class VisualEffect : Effect
+{
+	public GameObject effect;
+	
+	private GameObject _effectObject;
+	
+	public override void Start(Transform carrier)
+	{
+		_effectObject = (GameObject)Object.Instantiate(effect, carrier.position, carrier.rotation);
+		_effectObject.transform.parent = carrier;
+	}
+	
+	public override void Stop()
+	{
+		Object.Destroy(_effectObject);
+	}
+	
+	public override GameObject SetTarget {
+		set {
+			// Nothing to aim while the effect is not playing.
+			if (_effectObject != null) {
+				_effectObject.GetComponent<PrecipitationBehavior>().SetTarget = value;
+			}
+		}
+	}
+}

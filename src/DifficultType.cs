@@ -1,0 +1,5 @@
+public enum DifficultType {
+	Easy,
+	Medium,
+	Hard
+}

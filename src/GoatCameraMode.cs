@@ -1,0 +1,9 @@
+public enum GoatCameraMode {
+	ClueClose,
+	ClueFar,
+	Lookout,
+	ThirdPersonClose,
+	ThirdPersonCloseSwim,
+	FrontViewClose,
+	investigationCutscene
+}

@@ -1,0 +1,7 @@
+public enum ScoringObjectType {
+	Bonus,
+	Car,
+	Pedestrian,
+	TrafficOutlaw,
+	Checkpoint
+}

@@ -1,0 +1,11 @@
+// Stands in for the iTween path editor: a named list of path nodes.
+using System.Collections.Generic;
+using UnityEngine;
+
+public class iTweenPath : MonoBehaviour {
+	public List<Vector3> nodes = new List<Vector3>();
+
+	public int nodeCount {
+		get { return nodes.Count; }
+	}
+}
