@@ -41,8 +41,7 @@ public class AccidentObservation : LevelState
 
         SetUpLevelTimer(input);
 
-        // These two subscriptions are never removed in Dispose, so the handlers stay attached
-        // after this state ends.
+        // Both are removed in Dispose, so a later zoom-out or answer no longer reaches this state.
         input.onZoomOut += UnselectTarget;
 
         ScoreController.instance.scoreChangeEvent += OnBackupSelected;
@@ -115,6 +114,8 @@ public class AccidentObservation : LevelState
     {
         // Markers are parented under the on-state of UI screen 7.
         GameObject marker = NGUITools.AddChild(GameRoot.Game.uiManager.Screens[7].stateOn, customMarkerPrefab.gameObject);
+        // Named after its clue, e.g. DebrisMarker for Debris(Clone), so a click can name it.
+        marker.name = targetTransform.name.Replace("(Clone)", "") + "Marker";
 
         Marker3D destructionMarker = marker.GetComponent<Marker3D>();
 
@@ -264,6 +265,8 @@ public class AccidentObservation : LevelState
         GameObject.Destroy(_lookoutTransform.gameObject);
 
         _markers = null;
+        GameRoot.Game.onZoomOut -= UnselectTarget;
+        ScoreController.instance.scoreChangeEvent -= OnBackupSelected;
 
         GameRoot.Game.uiManager.SetDescriptionLabel(GameRoot.Game.target.name);
 

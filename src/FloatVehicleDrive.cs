@@ -96,10 +96,8 @@ public class FloatVehicleDrive : MonoBehaviour {
         }
         else
         {
-            // This mutates the current layer object in place, which can be an entry of
-            // interractionLayers.
-            currentSurfaceLayer.layer = PhysicLayers.Unknown;
-            currentSurfaceLayer.material = null;
+            // A new Unknown layer: the current one can be an entry of interractionLayers.
+            currentSurfaceLayer = new InterractionLayer();
 
             return false;
         }

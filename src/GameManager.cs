@@ -24,6 +24,10 @@ public class GameManager : MonoBehaviour {
 
 	private LevelState _state;
 
+	public LevelState state {
+		get { return _state; }
+	}
+
 	void Update () {
 		if (_state == null) {
 			return;
@@ -42,11 +46,50 @@ public class GameManager : MonoBehaviour {
 		gameLoaded = false;
 		target = level.target;
 		Debug.Log("GameManager > Level: " + level.info.id + " started as " + level.gameType);
+		if (level.gameType == GameType.InvestigationRide || level.gameType == GameType.RescueRide) {
+			SetUpRide(level);
+		}
 		SwitchTo(CreateState(level.gameType));
 	}
 
+	/// <summary>
+	/// The ride levels start without CampaignPreload: the level out, its clues and the player are
+	/// set up here. The investigation ride drives the level's vehicle from the start; the rescue
+	/// ride's cutscene swaps it in for the lifeguard, who is hidden as after AccidentObservation.
+	/// </summary>
+	void SetUpRide (LevelIn level) {
+		levelOutController.SelectLevel(level.info);
+		gameCamera = Camera.main;
+		minimap = NJGMap.instance.transform;
+		levelOutController.GenerateSpawnsByParentType(SpawnType.Deco);
+		levelOutController.GenerateSpawnsByParentType(SpawnType.Target);
+		SetTarget(levelOutController.GetSpawnsByParentType(SpawnType.Target)[0]);
+		if (level.gameType == GameType.InvestigationRide) {
+			levelOutController.GenerateSpawnsByType(SpawnType.LookoutPoint);
+			SetPlayer(levelOutController.GenerateSpawnByType(level.spawnController.GetPlayer, level.spawnController.GetPlayerType));
+		}
+		else {
+			levelOutController.GenerateSpawnsByParentType(SpawnType.Lifeguard);
+			SetPlayer(levelOutController.GetSpawnsByParentType(SpawnType.Lifeguard)[0]);
+			player.gameObject.SetActive(false);
+		}
+	}
+
+	/// <summary>
+	/// Back in the menu the level is over: the game camera, which cutscenes turn off, is on again
+	/// for the next level, the running state is disposed and the level's player removed.
+	/// </summary>
 	public void StopLevel () {
+		if (gameCamera != null) {
+			gameCamera.gameObject.SetActive(true);
+		}
+		if (_state != null) {
+			_state.SwitchState();
+		}
 		_state = null;
+		if (player != null) {
+			Destroy(player.gameObject);
+		}
 	}
 
 	void SwitchTo (LevelState state) {

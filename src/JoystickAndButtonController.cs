@@ -35,8 +35,8 @@ public class JoystickAndButtonController : MonoBehaviour {
 		}
 
 		if (forwardButton != null && backwardButton != null) {
-			// Forward alone gives -1, backward alone +1.
-			VirtualInput.SetAxis(VirtualInput.Axis.Vertical, yUp-yDown);
+			// Forward alone gives +1, backward alone -1, as every other controller.
+			VirtualInput.SetAxis(VirtualInput.Axis.Vertical, yDown-yUp);
 		}
 	}
 }

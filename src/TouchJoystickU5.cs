@@ -46,10 +46,10 @@ public class TouchJoystickU5 : MonoBehaviour {
 	{
 		Vector3 p = new Vector3(inputPoisition.x - centerPoint.x, inputPoisition.y - centerPoint.y);
 
-		// Axis is taken before clamping, so it can go past 1 when the finger leaves the circle.
-		axis = new Vector2(p.x / localRadius, p.y / localRadius);
-
 		float mag = Vector3.Magnitude(p);
+
+		// Axis components range from -1 to 1, as the thumb stays within the circle.
+		axis = new Vector2(p.x, p.y) / Mathf.Max(mag, localRadius);
 
         // Projects the offset onto the circle edge by its direction cosines and sine.
         if (mag > localRadius)

@@ -1,4 +1,4 @@
-// Stands in for Unity's Camera: the main camera and a plain perspective projection over the screen.
+// Stands in for Unity's Camera: the main camera and a plain perspective (or orthographic, as NGUI's) projection over the screen.
 using System;
 
 namespace UnityEngine
@@ -8,6 +8,9 @@ namespace UnityEngine
 		public float fieldOfView = 60f;
 		public float farClipPlane = 1000f;
 		public int cullingMask = -1;
+		// An orthographic camera (NGUI's) maps the screen onto a box of half height orthographicSize.
+		public bool orthographic;
+		public float orthographicSize = 5f;
 
 		public static Camera main
 		{
@@ -33,12 +36,15 @@ namespace UnityEngine
 
 		public Ray ScreenPointToRay(Vector3 position)
 		{
+			if (orthographic) return new Ray(ScreenToWorldPoint(position), transform.forward);
 			return new Ray(transform.position, transform.rotation * ScreenToCamera(position));
 		}
 
 		public Vector3 ScreenToWorldPoint(Vector3 position)
 		{
-			return transform.position + transform.rotation * (ScreenToCamera(position) * position.z);
+			Vector3 c = !orthographic ? ScreenToCamera(position) * position.z : new Vector3(
+				(position.x / Screen.width * 2f - 1f) * orthographicSize * aspect, (position.y / Screen.height * 2f - 1f) * orthographicSize, position.z);
+			return transform.position + transform.rotation * c;
 		}
 
 		public Vector3 WorldToViewportPoint(Vector3 position)

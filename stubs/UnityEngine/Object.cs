@@ -126,6 +126,7 @@ namespace UnityEngine
 				foreach (Type need in new[] { r.m_Type0, r.m_Type1, r.m_Type2 })
 					if (need != null && !need.IsAbstract && GetComponent(need) == null) AddComponent(need);
 			Component c = (Component)Activator.CreateInstance(type, true);
+			if (c is Transform t) { t.go = this; t.Replace(transform); components[0] = t; return t; }
 			Attach(c);
 			if (c is MonoBehaviour mb) mb.Refresh();
 			return c;

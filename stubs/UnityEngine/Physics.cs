@@ -140,13 +140,16 @@ namespace UnityEngine
 					p.trigger = trigger;
 					if (!trigger)
 					{
-						int axis = over.x <= over.y && over.x <= over.z ? 0 : over.y <= over.z ? 1 : 2;
+						// The way out along each axis is the shorter of the two, not the overlap's extent: a body
+						// sunk into a wide floor goes back up, not sideways.
+						Vector3 up = bb.max - ba.min, down = ba.max - bb.min, pen = Vector3.Min(up, down);
+						int axis = pen.x <= pen.y && pen.x <= pen.z ? 0 : pen.y <= pen.z ? 1 : 2;
 						Vector3 n = Vector3.zero;
-						n[axis] = ba.center[axis] >= bb.center[axis] ? 1 : -1;
+						n[axis] = up[axis] <= down[axis] ? 1 : -1;
 						Vector3 va = Velocity(ra, start, dt), vb = Velocity(rbb, start, dt), point = (lo + hi) * 0.5f;
 						p.ca = MakeCollision(a, b, vb - va, n, point);
 						p.cb = MakeCollision(b, a, va - vb, -n, point);
-						float depth = Mathf.Max(over[axis], 0);
+						float depth = Mathf.Max(pen[axis], 0);
 						if (dynA) Separate(ra, n, dynB ? depth * 0.5f : depth);
 						if (dynB) Separate(rbb, -n, dynA ? depth * 0.5f : depth);
 					}

@@ -104,5 +104,18 @@ namespace UnityEngine
 		}
 
 		internal void CopyFrom(Transform t) { lp = t.lp; lr = t.lr; ls = t.ls; }
+
+		// A RectTransform added to an object takes the place of its Transform, as in Unity.
+		internal void Replace(Transform old)
+		{
+			CopyFrom(old);
+			parentT = old.parentT;
+			if (!ReferenceEquals(parentT, null)) parentT.children[parentT.children.IndexOf(old)] = this;
+			children.AddRange(old.children);
+			foreach (Transform child in children) child.parentT = this;
+			old.children.Clear();
+			old.parentT = null;
+			old.destroyed = true;
+		}
 	}
 }
