@@ -413,6 +413,7 @@ public class RescueScene : Scene
 		Console.WriteLine(s);
 		if (sound.effectSource.isPlaying)
 			Console.WriteLine("sound " + sound.effectSource.clip.name);
-		MenuParts.Status();
+		if (root.menu.activeSelf)
+			MenuParts.Status();
 	}
 }
