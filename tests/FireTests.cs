@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -41,12 +40,7 @@ public class FireTests
 		s.Run("key Alpha3 down");
 		s.Run("key Alpha3 up");
 		Assert.Equal(new[] { false, false, true, false }, Array.ConvertAll(s.selector.items, i => i.activeSelf));
-		StringWriter log = new StringWriter();
-		TextWriter console = Console.Out;
-		Console.SetOut(log);
-		try { s.Run("key Alpha5 down"); }
-		finally { Console.SetOut(console); }
-		Assert.Contains("IndexOutOfRangeException: ItemSelector > Picking item index out of range", log.ToString());
+		Assert.Contains("IndexOutOfRangeException: ItemSelector > Picking item index out of range", Typed.Run(s, "key Alpha5 down"));
 		Assert.True(s.selector.items[2].activeSelf);
 	}
 

@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -20,16 +19,6 @@ public class MenuTests
 		m.Build();
 		Scene.Frames(1);
 		return m;
-	}
-
-	static string Output(Menu m, params string[] lines)
-	{
-		StringWriter log = new StringWriter();
-		TextWriter console = Console.Out;
-		Console.SetOut(log);
-		try { foreach (string line in lines) m.Run(line); }
-		finally { Console.SetOut(console); }
-		return log.ToString();
 	}
 
 	[Fact]
@@ -88,7 +77,7 @@ public class MenuTests
 		Scene.Frames(1);
 		Assert.Equal(2, raised);
 		Assert.True(Social.localUser.authenticated);
-		Assert.Contains("Achivement unlocker > unlocked EveningLevels", Output(m, "click UnlockEveningLevels"));
+		Assert.Contains("Achivement unlocker > unlocked EveningLevels", Typed.Run(m, "click UnlockEveningLevels"));
 		Assert.Equal(3, raised);
 		Assert.True(MenuParts.board.GetLocalAchievement(AchievementType.EveningLevels).complete);
 		Assert.Equal(new[] { 2, 1 }, new[] { MenuParts.board.AchivementsCount, MenuParts.board.AchivementsCompleted });
@@ -142,7 +131,7 @@ public class MenuTests
 	public void UnlockerAppliesOnceThenRejects()
 	{
 		Menu m = Open();
-		string log = Output(m, "click UnlockDaytimeLevels", "click UnlockDaytimeLevels");
+		string log = Typed.Run(m, "click UnlockDaytimeLevels", "click UnlockDaytimeLevels");
 		Assert.Contains("unlocked DaytimeLevels", log);
 		Assert.True(log.IndexOf("unlocked DaytimeLevels") < log.IndexOf("rejected DaytimeLevels"));
 	}

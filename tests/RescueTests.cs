@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -11,16 +10,6 @@ public class RescueTests
 		RescueScene s = new RescueScene();
 		s.Build();
 		return s;
-	}
-
-	static string Run(RescueScene s, params string[] lines)
-	{
-		StringWriter log = new StringWriter();
-		TextWriter console = Console.Out;
-		Console.SetOut(log);
-		try { foreach (string line in lines) s.Run(line); }
-		finally { Console.SetOut(console); }
-		return log.ToString();
 	}
 
 	static string State(RescueScene s)
@@ -58,7 +47,7 @@ public class RescueTests
 	public void LevelCommandStartsTheStateItsGameTypeNames(int id, string state)
 	{
 		RescueScene s = Open();
-		Run(s, "level " + id);
+		Typed.Run(s, "level " + id);
 		Assert.Equal(state, State(s));
 		Assert.Equal(id, s.game.levelInController.GetCurrentLevel().info.id);
 		Assert.False(s.root.menu.activeSelf);
@@ -68,7 +57,7 @@ public class RescueTests
 	public void WrongCommandsPrintAnErrorAndTheProgramGoesOn()
 	{
 		RescueScene s = Open();
-		string output = Run(s, "level 7", "answer Maybe", "click Nowhere", "jump", "level 2", "level 1");
+		string output = Typed.Run(s, "level 7", "answer Maybe", "click Nowhere", "jump", "level 2", "level 1");
 		Assert.Equal(5, output.Split("error:").Length - 1);
 		Assert.Equal("InvestigationTrip", State(s));
 	}
@@ -77,35 +66,35 @@ public class RescueTests
 	public void CampaignLevelGoesFromBriefingThroughTheCluesToSuccess()
 	{
 		RescueScene s = Open();
-		Run(s, "level 1");
+		Typed.Run(s, "level 1");
 		Assert.Equal("CampaignPreload", State(s));
 		Assert.Null(Camera.main);
-		Run(s, "button 0 down", "button 0 up");
+		Typed.Run(s, "button 0 down", "button 0 up");
 		Assert.Equal("Briefing", State(s));
 		Assert.True(Shown(s, ToggleUIObjectsEnum.Briefing));
-		Run(s, "start");
+		Typed.Run(s, "start");
 		Scene.Wait(2.2f);
 		Assert.Equal("AccidentObservation", State(s));
 		Assert.False(s.game.player.gameObject.activeSelf);
 
-		Run(s, "click DebrisMarker");
+		Typed.Run(s, "click DebrisMarker");
 		Assert.Equal(GoatCameraMode.ClueClose, s.rig.mode);
 		Assert.Equal("Debris(Clone)", s.rig.target.name);
 		Assert.Equal("A broken surfboard lies on the sand", s.ui.descriptionLabel.text);
 		Assert.False(s.ui.makeMoveButton.gameObject.activeSelf);
-		Run(s, "click DebrisMarker");
+		Typed.Run(s, "click DebrisMarker");
 		Assert.Equal(GoatCameraMode.Lookout, s.rig.mode);
-		Run(s, "click VictimMarker");
+		Typed.Run(s, "click VictimMarker");
 		Assert.True(s.ui.makeMoveButton.gameObject.activeInHierarchy);
-		Run(s, "zoomout");
+		Typed.Run(s, "zoomout");
 		Assert.Equal(GoatCameraMode.Lookout, s.rig.mode);
 		Assert.False(s.ui.descriptionPanel.gameObject.activeSelf);
 
-		Run(s, "answer Boat");
+		Typed.Run(s, "answer Boat");
 		Assert.Equal("RescueTrip", State(s));
-		Run(s, "zoomout");
+		Typed.Run(s, "zoomout");
 		Assert.Same(s.game.player, s.rig.target);
-		Run(s, "axis Throttle 1", "frames 400");
+		Typed.Run(s, "axis Throttle 1", "frames 400");
 		Assert.Equal("Success", State(s));
 		Assert.Equal(1333, PlayerPrefs.GetInt("totalScorePoints"));
 		Assert.Equal(CourseStatus.complete, SaveLoader.LoadLevelStatus(1));
@@ -119,7 +108,7 @@ public class RescueTests
 	public void InvestigationRideDrivesToTheCheckpointThenObservesTheAccident()
 	{
 		RescueScene s = Open();
-		Run(s, "level 2", "frames 1");
+		Typed.Run(s, "level 2", "frames 1");
 		Assert.Equal("InvestigationTrip", State(s));
 		Assert.Equal("RescueBoat(Clone)", s.game.player.name);
 		Assert.True(Shown(s, ToggleUIObjectsEnum.GameHUD));
@@ -127,7 +116,7 @@ public class RescueTests
 		Assert.Matches("^0[12]:[0-5][0-9]$", s.ui.timerLabel.text);
 		Assert.Equal("100", s.ui.healthLabel.text);
 		Assert.True(NJGMap.instance.gameObject.activeInHierarchy);
-		Run(s, "axis Throttle 1", "frames 150");
+		Typed.Run(s, "axis Throttle 1", "frames 150");
 		Assert.Equal("AccidentObservation", State(s));
 		Assert.Equal(2, UnityEngine.Object.FindObjectsOfType<GoatCameraTarget>().Length);
 	}
@@ -136,7 +125,7 @@ public class RescueTests
 	public void RescueRideSwapsTheBoatInWithoutInputThenItDrives()
 	{
 		RescueScene s = Open();
-		Run(s, "level 3", "axis Throttle 1", "frames 20");
+		Typed.Run(s, "level 3", "axis Throttle 1", "frames 20");
 		Transform boat = s.game.player;
 		Assert.Equal("RescueBoat(Clone)", boat.name);
 		Assert.False(boat.GetComponent<MobileControllerAdapter>().enabled);
@@ -146,7 +135,7 @@ public class RescueTests
 		Scene.Wait(2.2f);
 		Assert.Equal("RescueTrip", State(s));
 		Assert.True(driver == null);
-		Run(s, "frames 50");
+		Typed.Run(s, "frames 50");
 		Assert.True(boat.position.z > 16);
 	}
 
@@ -160,20 +149,20 @@ public class RescueTests
 		RescueScene s = Open();
 		if (!rescue && !damage)
 			Info(s, 2).timeLimit = 0.2f;
-		Run(s, "level 2");
+		Typed.Run(s, "level 2");
 		if (rescue)
 		{
-			Run(s, "axis Throttle 1", "frames 150", "axis Throttle 0");
+			Typed.Run(s, "axis Throttle 1", "frames 150", "axis Throttle 0");
 			if (!damage)
 				Info(s, 2).timeLimit = 0.2f;
-			Run(s, "answer Boat");
+			Typed.Run(s, "answer Boat");
 			Assert.Equal("RescueTrip", State(s));
 		}
 		if (damage)
 			Hit(s.game.player);
 		else
 			Scene.Wait(0.3f);
-		Run(s, "frames 2");
+		Typed.Run(s, "frames 2");
 		Assert.Equal("Failure", State(s));
 		Assert.Equal(damage ? "You took too much damage" : "Time is up", s.ui.failReasonLabel.text);
 		Assert.True(Shown(s, ToggleUIObjectsEnum.GameOver));
@@ -185,10 +174,10 @@ public class RescueTests
 	{
 		RescueScene s = Open();
 		SaveLoader.SaveLevelStatus(3, CourseStatus.complete);
-		Run(s, "level 2", "axis Throttle 1", "frames 150", "answer Boat");
+		Typed.Run(s, "level 2", "axis Throttle 1", "frames 150", "answer Boat");
 		ScoreController.instance.AddPoints(new ScoringData(200, ScoringObjectType.Car));
 		ScoreController.instance.SubsPoints(new ScoringData(50, ScoringObjectType.TrafficOutlaw));
-		Run(s, "frames 200");
+		Typed.Run(s, "frames 200");
 		Assert.Equal("Success", State(s));
 		Assert.Equal(333 + 1000 - 250, PlayerPrefs.GetInt("totalScorePoints"));
 		Assert.Equal(1083, PlayerPrefs.GetInt("Level2Points"));
@@ -209,14 +198,14 @@ public class RescueTests
 	{
 		RescueScene s = Open();
 		PlayerPrefsExt.PrefKeys key = (PlayerPrefsExt.PrefKeys)Enum.Parse(typeof(PlayerPrefsExt.PrefKeys), flag);
-		Run(s, "level " + id);
+		Typed.Run(s, "level " + id);
 		if (skip != null)
 		{
 			Assert.False(PlayerPrefsExt.GetBool(key, false));
 			Assert.False(s.root.menu.activeSelf);
 			if (skip == "touch")
 				EngineHost.SetTouches(new Touch { fingerId = 0, phase = TouchPhase.Stationary });
-			Run(s, skip == "touch" ? "frames 1" : skip);
+			Typed.Run(s, skip == "touch" ? "frames 1" : skip);
 		}
 		Assert.True(PlayerPrefsExt.GetBool(key, false));
 		Assert.Equal(complete ? CourseStatus.complete : CourseStatus.unavailable, SaveLoader.LoadLevelStatus(id));
@@ -229,15 +218,15 @@ public class RescueTests
 	public void MenuButtonEndsTheLevelSoTheNextStartsClean()
 	{
 		RescueScene s = Open();
-		Run(s, "level 2", "axis Throttle 1", "frames 150", "axis Throttle 0");
+		Typed.Run(s, "level 2", "axis Throttle 1", "frames 150", "axis Throttle 0");
 		Assert.Equal("AccidentObservation", State(s));
 		Transform boat = s.game.player;
-		Run(s, "click MenuButton");
+		Typed.Run(s, "click MenuButton");
 		Assert.True(s.root.menu.activeSelf);
 		Assert.Null(s.game.state);
 		Assert.True(boat == null);
 		Assert.Empty(UnityEngine.Object.FindObjectsOfType<GoatCameraTarget>());
-		Run(s, "level 2", "axis Throttle 1", "frames 150", "click VictimMarker");
+		Typed.Run(s, "level 2", "axis Throttle 1", "frames 150", "click VictimMarker");
 		Assert.Equal("AccidentObservation", State(s));
 		Assert.Equal(2, UnityEngine.Object.FindObjectsOfType<GoatCameraTarget>().Length);
 		Assert.Equal(GoatCameraMode.ClueClose, s.rig.mode);
