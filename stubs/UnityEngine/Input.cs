@@ -58,9 +58,7 @@ namespace UnityEngine
 			nextTouches = frameTouches = new Touch[0];
 		}
 
-		public static bool GetKey(KeyCode key) { return keys.Held(key); }
 		public static bool GetKeyDown(KeyCode key) { return keys.Down(key); }
-		public static bool GetKeyUp(KeyCode key) { return keys.Up(key); }
 		public static bool GetMouseButton(int button) { return mouse.Held(button); }
 		public static bool GetMouseButtonDown(int button) { return mouse.Down(button); }
 		public static bool GetMouseButtonUp(int button) { return mouse.Up(button); }
@@ -69,7 +67,6 @@ namespace UnityEngine
 		public static float GetAxisRaw(string axisName) { return GetAxis(axisName); }
 		public static bool GetButton(string buttonName) { return buttons.Held(buttonName); }
 		public static bool GetButtonDown(string buttonName) { return buttons.Down(buttonName); }
-		public static bool GetButtonUp(string buttonName) { return buttons.Up(buttonName); }
 		public static int touchCount { get { return frameTouches.Length; } }
 		public static Touch GetTouch(int index) { return frameTouches[index]; }
 		public static Touch[] touches { get { return (Touch[])frameTouches.Clone(); } }

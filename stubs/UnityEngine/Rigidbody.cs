@@ -51,8 +51,7 @@ namespace UnityEngine
 		public void MovePosition(Vector3 position) { _movePos = position; _moving = true; }
 		public void MoveRotation(Quaternion rot) { _moveRot = rot; _rotating = true; }
 		public void Sleep() { _sleeping = true; _velocity = Vector3.zero; _angularVelocity = Vector3.zero; }
-		public void WakeUp() { _sleeping = false; }
-		public bool IsSleeping() { return _sleeping; }
+		internal void WakeUp() { _sleeping = false; }
 
 		internal void SetVelocityQuiet(Vector3 v) { _velocity = v; }
 

@@ -18,29 +18,20 @@ namespace UnityEngine.SocialPlatforms
 
 	public interface IAchievement
 	{
-		string id { get; set; }
-		double percentCompleted { get; set; }
+		string id { get; }
+		double percentCompleted { get; }
 		bool completed { get; }
-		bool hidden { get; }
 		DateTime lastReportedDate { get; }
-		void ReportProgress(Action<bool> callback);
 	}
 
+	// The game only prints a score.
 	public interface IScore
 	{
-		string leaderboardID { get; set; }
-		long value { get; set; }
-		DateTime date { get; }
-		string formattedValue { get; }
-		string userID { get; }
-		int rank { get; }
-		void ReportScore(Action<bool> callback);
 	}
 
 	public interface ILeaderboard
 	{
 		string id { get; set; }
-		bool loading { get; }
 		IScore[] scores { get; }
 		void LoadScores(Action<bool> callback);
 	}
@@ -63,28 +54,22 @@ namespace UnityEngine.SocialPlatforms
 		public string id { get; set; }
 		public double percentCompleted { get; set; }
 		public bool completed { get { return percentCompleted >= 100; } }
-		public bool hidden { get { return false; } }
 		public DateTime lastReportedDate { get; internal set; }
-		public void ReportProgress(Action<bool> callback) { Social.ReportProgress(id, percentCompleted, callback); }
 		public override string ToString() { return id + " - " + percentCompleted + " - " + completed; }
 	}
 
 	class Score : IScore
 	{
-		public string leaderboardID { get; set; }
-		public long value { get; set; }
-		public DateTime date { get; internal set; }
-		public string formattedValue { get { return value.ToString(); } }
-		public string userID { get; internal set; }
-		public int rank { get; internal set; }
-		public void ReportScore(Action<bool> callback) { Social.ReportScore(value, leaderboardID, callback); }
+		public string leaderboardID;
+		public long value;
+		public string userID;
+		public int rank;
 		public override string ToString() { return "Rank: '" + rank + "' Value: '" + value + "' Category: '" + leaderboardID + "' User: '" + userID + "'"; }
 	}
 
 	class Leaderboard : ILeaderboard
 	{
 		public string id { get; set; }
-		public bool loading { get; private set; }
 		public IScore[] scores { get; private set; } = new IScore[0];
 		public void LoadScores(Action<bool> callback)
 		{
@@ -131,7 +116,6 @@ namespace UnityEngine
 			scores.Clear();
 		}
 
-		public static IAchievement CreateAchievement() { return new Achievement(); }
 		public static ILeaderboard CreateLeaderboard() { return new Leaderboard(); }
 
 		// Needs a signed-in user and an id; progress of 100 or more completes the achievement.
@@ -152,7 +136,7 @@ namespace UnityEngine
 		public static void ReportScore(long score, string board, Action<bool> callback)
 		{
 			bool ok = user.authenticated;
-			if (ok) scores.Add(new Score { value = score, leaderboardID = board, userID = user.id, date = DateTime.Now });
+			if (ok) scores.Add(new Score { value = score, leaderboardID = board, userID = user.id });
 			if (callback != null) callback(ok);
 		}
 
