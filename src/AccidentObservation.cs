@@ -114,8 +114,6 @@ public class AccidentObservation : LevelState
     {
         // Markers are parented under the on-state of UI screen 7.
         GameObject marker = NGUITools.AddChild(GameRoot.Game.uiManager.Screens[7].stateOn, customMarkerPrefab.gameObject);
-        // Named after its clue, e.g. DebrisMarker for Debris(Clone), so a click can name it.
-        marker.name = targetTransform.name.Replace("(Clone)", "") + "Marker";
 
         Marker3D destructionMarker = marker.GetComponent<Marker3D>();
 

@@ -377,6 +377,20 @@ public class RescueScene : Scene
 		return string.Format(CultureInfo.InvariantCulture, "({0:0.0}, {1:0.0}, {2:0.0})", p.x, p.y, p.z);
 	}
 
+	/// <summary>A clue marker goes by its clue's name, e.g. VictimMarker for Victim(Clone).</summary>
+	static string MarkerName(GoatCameraTarget marker)
+	{
+		return marker.GetComponent<Marker3D>().targetTransform.name.Replace("(Clone)", "") + "Marker";
+	}
+
+	protected override GameObject Clickable(string name)
+	{
+		foreach (GoatCameraTarget marker in UnityEngine.Object.FindObjectsOfType<GoatCameraTarget>())
+			if (MarkerName(marker) == name)
+				return marker.gameObject;
+		return base.Clickable(name);
+	}
+
 	public override void Status()
 	{
 		StringBuilder s = new StringBuilder();
@@ -393,7 +407,7 @@ public class RescueScene : Scene
 			Console.WriteLine("description '" + ui.descriptionLabel.text + "'" + (ui.makeMoveButton.gameObject.activeSelf ? ", move button" : ""));
 		s.Clear();
 		foreach (GoatCameraTarget marker in UnityEngine.Object.FindObjectsOfType<GoatCameraTarget>())
-			s.Append(" " + marker.name + (marker.selected ? " (selected)" : ""));
+			s.Append(" " + MarkerName(marker) + (marker.selected ? " (selected)" : ""));
 		if (s.Length > 0)
 			Console.WriteLine("markers:" + s);
 		if (rig.target != null)

@@ -42,7 +42,7 @@ public abstract class Scene
 			case "key": EngineHost.SetKey((KeyCode)Enum.Parse(typeof(KeyCode), w[1], true), Down(w[2])); Frames(1); return true;
 			case "mouse": EngineHost.SetMousePosition(new Vector3(Number(w[1]), Number(w[2]), 0)); Frames(1); return true;
 			case "button": EngineHost.SetMouseButton(int.Parse(w[1]), Down(w[2])); Frames(1); return true;
-			case "click": Find(w[1]).SendMessage("OnClick", SendMessageOptions.DontRequireReceiver); Frames(1); return true;
+			case "click": Clickable(w[1]).SendMessage("OnClick", SendMessageOptions.DontRequireReceiver); Frames(1); return true;
 			case "status": Status(); return true;
 		}
 		return false;
@@ -73,6 +73,12 @@ public abstract class Scene
 				return t.gameObject;
 		}
 		throw new ArgumentException("no active object named '" + name + "'");
+	}
+
+	/// <summary>What a click on that name reaches; a scene may name its objects for the user.</summary>
+	protected virtual GameObject Clickable(string name)
+	{
+		return Find(name);
 	}
 
 	protected static float Number(string text)
