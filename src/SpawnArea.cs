@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 public class SpawnArea : MonoBehaviour {
 
-	private Transform _currentSpawn;
+	protected Transform _currentSpawn;
 	private List<Transform> _spawedPool = new List<Transform>();
 
 	/// <summary>

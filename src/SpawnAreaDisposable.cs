@@ -3,7 +3,6 @@ using System.Collections.Generic;
 
 public class SpawnAreaDisposable : SpawnArea {
 
-	private Transform _currentDisposableSpawn;
 	private List<Transform> _spawedDisposablePool = new List<Transform>();
 
 	public Collectables id;
@@ -19,7 +18,7 @@ public class SpawnAreaDisposable : SpawnArea {
 		foreach(Collectables c in ids) {
 			if(c == id) {
 				GameObject g = new GameObject(id.ToString());
-				_currentDisposableSpawn = g.transform;
+				_currentSpawn = g.transform;
 				return g.transform;
 			}
 
@@ -33,19 +32,8 @@ public class SpawnAreaDisposable : SpawnArea {
 
 		_spawedDisposablePool.Add(spawnInstance);
 		
-		_currentDisposableSpawn = spawnInstance;
+		_currentSpawn = spawnInstance;
 		
 		return spawnInstance;
-	}
-
-	/// <summary>
-	/// The base current spawn is never set here, so GetSpawn stays null and Factory lookups skip
-	/// this area.
-	/// </summary>
-	public override void DestroySpawn() {
-		if(_currentDisposableSpawn != null) {
-			Destroy(_currentDisposableSpawn.gameObject);
-			_currentDisposableSpawn = null;
-		}
 	}
 }

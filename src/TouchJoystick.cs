@@ -46,9 +46,15 @@ public class TouchJoystick : MonoBehaviour
 	{
 		if(thumbDrag)
 		{
-			// Uses the stored touch if it still exists, otherwise falls back to the mouse
-			// position.
-			Vector3 p = GetRelativeMousePosition(touchID < 0 || touchID >= Input.touchCount ? (Vector2)Input.mousePosition : Input.GetTouch(touchID).position);
+			// Uses the touch of the stored finger if it is still down, otherwise falls back to the
+			// mouse position.
+			Vector2 screenPos = Input.mousePosition;
+			foreach(Touch touch in Input.touches)
+			{
+				if(touch.fingerId == touchID)
+					screenPos = touch.position;
+			}
+			Vector3 p = GetRelativeMousePosition(screenPos);
 			float mag = p.magnitude;
 			// Clamp to the circle; at radius 50 a point (60,80), magnitude 100, becomes (30,40).
 			if(mag > radius)

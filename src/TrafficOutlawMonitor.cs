@@ -2,8 +2,8 @@ using UnityEngine;
 using System.Collections.Generic;
 
 /// <summary>
-/// Watches the target inside the restricted areas (outside the exception areas): entering starts
-/// a countdown, which ends in one OutlawEvent per stay; leaving raises BackToEvent.
+/// Holds the target and the exception areas that InvestigationTrip hands in, and the outlaw events
+/// it listens to.
 /// </summary>
 public class TrafficOutlawMonitor : MonoBehaviour {
 
@@ -18,12 +18,8 @@ public class TrafficOutlawMonitor : MonoBehaviour {
 	public static TrafficOutlawMonitor instance;
 
 	public Transform target;
-	public Collider[] restrictedAreas;
-	public float countdown = 5.0f;
 
 	private List<Collider> _exceptionAreas = new List<Collider>();
-	private bool _outlaw;
-	private float _timeLeft;
 
 	void Awake() {
 		instance = this;
@@ -31,32 +27,5 @@ public class TrafficOutlawMonitor : MonoBehaviour {
 
 	public void AddExceptionArea(Collider area) {
 		_exceptionAreas.Add(area);
-	}
-
-	void Update() {
-		bool outlaw = target != null && IsInside(restrictedAreas) && !IsInside(_exceptionAreas);
-		if (outlaw && !_outlaw) {
-			_timeLeft = countdown;
-			if (StartOutlawEvent != null) { StartOutlawEvent(); }
-		}
-		if (!outlaw && _outlaw && BackToEvent != null) {
-			BackToEvent();
-		}
-		_outlaw = outlaw;
-
-		if (outlaw && _timeLeft > 0) {
-			_timeLeft = Mathf.Max(0, _timeLeft - Time.deltaTime);
-			if (CountdownOutlawEvent != null) { CountdownOutlawEvent(_timeLeft); }
-			if (_timeLeft == 0 && OutlawEvent != null) { OutlawEvent(); }
-		}
-	}
-
-	private bool IsInside(IEnumerable<Collider> areas) {
-		foreach (Collider area in areas) {
-			if (area != null && area.bounds.Contains(target.position)) {
-				return true;
-			}
-		}
-		return false;
 	}
 }

@@ -112,14 +112,14 @@ public class VehicleSoundController : MonoBehaviour
             // Surface noise scales with the engine throttle volume, not with its own volume
             // fields.
             movingNoiseSource.volume = Mathf.Clamp01((_floatVehicleDrive.throttle) * volumeEngineThrottleSound * 1.0f + (volumeEngineThrottleSound * 0.2f * 1.0f));
-            // The noise is muted while the ray finds a surface below the hull.
-            if (!movingNoiseSource.isPlaying) movingNoiseSource.Play();if (movingNoiseSource.volume <= 0.01f || _floatVehicleDrive.onSurface) { movingNoiseSource.volume = 0.0f; }
+            // The noise is muted while the ray finds no surface below the hull.
+            if (!movingNoiseSource.isPlaying) movingNoiseSource.Play();if (movingNoiseSource.volume <= 0.01f || !_floatVehicleDrive.onSurface) { movingNoiseSource.volume = 0.0f; }
         }
         else if (_floatVehicleDrive.currentSurfaceLayer.layer == PhysicLayers.Ground)
         {
             movingNoiseSource.clip = sandSurfaceSound;
             movingNoiseSource.volume = Mathf.Clamp01((_floatVehicleDrive.throttle) * volumeEngineThrottleSound * 1.0f + (volumeEngineThrottleSound * 0.2f * 1.0f));
-            if (!movingNoiseSource.isPlaying) movingNoiseSource.Play(); if (movingNoiseSource.volume <= 0.01f || _floatVehicleDrive.onSurface) { movingNoiseSource.volume = 0.0f; }
+            if (!movingNoiseSource.isPlaying) movingNoiseSource.Play(); if (movingNoiseSource.volume <= 0.01f || !_floatVehicleDrive.onSurface) { movingNoiseSource.volume = 0.0f; }
         }
 
 	}

@@ -89,10 +89,9 @@ public class InputTests
 		Assert.Equal(Vector2.zero, player.movement);
 	}
 
-	[Fact]
-	public void JoysticksClampTheThumbAndTheAxisToTheirRadius()
+	// The NGUI joystick centred at screen (100, 100), radius 50.
+	static TouchJoystick Joystick()
 	{
-		Player player = Open();
 		GameObject j = new GameObject("joystick");
 		j.SetActive(false);
 		j.transform.position = new Vector3(100, 100, -10);
@@ -100,6 +99,14 @@ public class InputTests
 		ngui.back = j.AddComponent<UIWidget>();
 		ngui.thumb = new GameObject("thumb").AddComponent<UIWidget>();
 		j.SetActive(true);
+		return ngui;
+	}
+
+	[Fact]
+	public void JoysticksClampTheThumbAndTheAxisToTheirRadius()
+	{
+		Player player = Open();
+		TouchJoystick ngui = Joystick();
 		GameObject canvas = new GameObject("canvas");
 		canvas.AddComponent<Canvas>().scaleFactor = 2;
 		GameObject back = new GameObject("back");
@@ -114,7 +121,7 @@ public class InputTests
 		EngineHost.Step(2);
 		Assert.Equal(new Vector3(30, 40, 0), ngui.thumb.transform.localPosition);
 		Assert.Equal(new Vector2(0.6f, 0.8f), player.movement);
-		j.SetActive(false);
+		ngui.gameObject.SetActive(false);
 		u5.OnThumbPress();
 		EngineHost.SetMousePosition(new Vector3(160, 480, 0));
 		EngineHost.Step(2);
@@ -124,5 +131,22 @@ public class InputTests
 		EngineHost.Step();
 		Assert.Equal(new Vector3(160, 180, 0), u5.thumb.transform.position);
 		Assert.Equal(Vector2.zero, player.movement);
+	}
+
+	[Fact]
+	public void JoystickFollowsItsFingerWhenAnEarlierFingerLifts()
+	{
+		Player player = Open();
+		TouchJoystick ngui = Joystick();
+		Touch held = new Touch { fingerId = 0, position = new Vector2(600, 300) };
+		Touch drag = new Touch { fingerId = 1, position = new Vector2(125, 140) };
+		EngineHost.SetTouches(held, drag);
+		EngineHost.Step();
+		ngui.OnThumbPress();
+		EngineHost.Step(2);
+		Assert.Equal(new Vector2(0.5f, 0.8f), player.movement);
+		EngineHost.SetTouches(drag);
+		EngineHost.Step(2);
+		Assert.Equal(new Vector2(0.5f, 0.8f), player.movement);
 	}
 }

@@ -87,6 +87,20 @@ public class SpawnTests
 		Assert.Null(again.GetComponent<CollectableItem>());
 	}
 
+	[Fact]
+	public void FactoryFindsTheItemADisposableAreaPlaced()
+	{
+		SpawnAreaDisposable area = Area<SpawnAreaDisposable>(0);
+		Transform prefab = Prefab("shell");
+		prefab.gameObject.AddComponent<CollectableItem>();
+		SpawnFactory f = Factory<SpawnFactory>(area);
+		Transform shell = f.SpawnByType(prefab, SpawnType.Victim);
+		Assert.Same(shell, f.GetSpawnByType(SpawnType.Victim));
+		Assert.Equal(new[] { shell }, f.GetSpawnsByType(SpawnType.Victim));
+		f.Dispose();
+		Assert.Null(area.GetSpawn);
+	}
+
 	static SpawnCollection Collection(SpawnType type, params SpawnCollection[] children)
 	{
 		SpawnCollection c = new GameObject(type.ToString()).AddComponent<SpawnCollection>();

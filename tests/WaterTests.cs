@@ -156,4 +156,23 @@ public class WaterTests
 		Assert.True(Source(boat, 2).isPlaying);
 		Assert.Equal(low, Source(boat, 2).volume, 2);
 	}
+
+	[Fact]
+	public void SurfaceNoiseFollowsTheSurfaceUnderTheHull()
+	{
+		Open();
+		FloatVehicleDrive boat = Boat();
+		boat.interractionLayers = new[] { boat.interractionLayers[0], new InterractionLayer { layer = PhysicLayers.Ground } };
+		VehicleSoundController sound = boat.GetComponent<VehicleSoundController>();
+		sound.waterSurfaceSound = AudioClip.Create("water", 1, 1, 1, false);
+		sound.sandSurfaceSound = AudioClip.Create("sand", 1, 1, 1, false);
+		boat.GetComponent<Player>().movement = new Vector2(0, 1);
+		EngineHost.Step(2);
+		Assert.Equal("water", Source(boat, 5).clip.name);
+		Assert.Equal(0.6f, Source(boat, 5).volume, 3);
+		boat.GetComponent<Rigidbody>().MovePosition(new Vector3(0, 0.9f, 4));
+		EngineHost.Step(2);
+		Assert.Equal("sand", Source(boat, 5).clip.name);
+		Assert.Equal(0.6f, Source(boat, 5).volume, 3);
+	}
 }
