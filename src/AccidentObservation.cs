@@ -130,6 +130,12 @@ public class AccidentObservation : LevelState
     /// </summary>
     void MarkerSelected(object marker)
     {
+        // A marker still selected is let go first, so only the clicked one ends up selected.
+        if (_target != null && _target.selected && (object)_target != marker)
+        {
+            UnselectTarget();
+        }
+
         for (int i = 0; i < _markers.Count; i++)
         {
             _target = _markers[i].GetComponent<GoatCameraTarget>();

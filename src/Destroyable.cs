@@ -81,6 +81,7 @@ public abstract class Destroyable : MonoBehaviour
 				element.rotation = transform.rotation;
 				Vector3 pos = element.position;
 				pos.Set(element.localPosition.x, element.position.y + GetComponent<Collider>().bounds.size.y * 2, element.localPosition.z);
+				element.position = pos;
 			}
 		}
 	}

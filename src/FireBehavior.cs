@@ -28,7 +28,7 @@ public class FireBehavior : MonoBehaviour {
 	{
 		fireAnimator.damping = firePower;
 		fireAnimator.sizeGrow = firePower;
-		fireAnimator.force.Normalize();
+		fireAnimator.force = fireAnimator.force.normalized;
 		fireLight.range = lightStrength;
 		fireEmitter.minEmission = minFireParticlesCount;
 		fireEmitter.maxEmission = maxFireParticlesCount;

@@ -33,8 +33,7 @@ public class IntroPreload : LevelState
     }
 
     /// <summary>
-    /// Returns this even after gameLoaded, so the flag write and OnReturnToMenu run again on every
-    /// update while this state stays current.
+    /// Once gameLoaded, the flag is written and OnReturnToMenu runs once; the Empty state follows.
     /// </summary>
     public override LevelState UpdateState(GameManager input)
     {
@@ -45,7 +44,7 @@ public class IntroPreload : LevelState
 
             LevelState empty = new Empty();
 
-            return this;
+            return empty;
         }
 
         return this;

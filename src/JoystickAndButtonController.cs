@@ -13,19 +13,19 @@ public class JoystickAndButtonController : MonoBehaviour {
 		float yUp = 0;
 		float yDown = 0;
 		// A button counts as held only while its tint exactly equals its pressed color.
-		if (rightButton.GetComponent<UITexture>().color == rightButton.pressed) {
+		if (rightButton != null && rightButton.GetComponent<UITexture>().color == rightButton.pressed) {
 			xLeft = 1;
 		}
 
-		if (leftButton.GetComponent<UITexture>().color == leftButton.pressed) {
+		if (leftButton != null && leftButton.GetComponent<UITexture>().color == leftButton.pressed) {
 			xRight = 1;
 		}
 
-		if (forwardButton.GetComponent<UITexture>().color == forwardButton.pressed) {
+		if (forwardButton != null && forwardButton.GetComponent<UITexture>().color == forwardButton.pressed) {
 			yDown = 1;
 		}
 
-		if (backwardButton.GetComponent<UITexture>().color == backwardButton.pressed) {
+		if (backwardButton != null && backwardButton.GetComponent<UITexture>().color == backwardButton.pressed) {
 			yUp = 1;
 		}
 

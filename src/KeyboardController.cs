@@ -24,9 +24,8 @@ public class KeyboardController : MonoBehaviour
 		// Only throttle drives the vertical axis; brake is read but not applied.
 		VirtualInput.SetAxis(VirtualInput.Axis.Vertical, gas);
 		
-		// GetButtonDown is true for one frame only, so FixedUpdate can miss the press or repeat
-		// it.
-		VirtualInput.SetButton(VirtualInput.Button.Right, Input.GetButtonDown("Fire1"));
-		VirtualInput.SetButton(VirtualInput.Button.Left, Input.GetButtonDown("Jump"));
+		// The held state, which holds across frames, so each physics step reads it as it is.
+		VirtualInput.SetButton(VirtualInput.Button.Right, Input.GetButton("Fire1"));
+		VirtualInput.SetButton(VirtualInput.Button.Left, Input.GetButton("Jump"));
 	}
 }

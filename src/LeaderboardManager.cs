@@ -264,7 +264,13 @@ public class LeaderboardManager : MonoBehaviour {
 
 	public void ResetAchievements() {
 		GameCenterPlatform.ResetAllAchievements(delegate(bool success) {
-			Debug.Log("LeaderBoardManager > All achievements reseted");
+			if (success) {
+				_achievementsInProgress = null;
+				TryLoadAchievements();
+				Debug.Log("LeaderBoardManager > All achievements reseted");
+			} else {
+				Debug.Log("LeaderBoardManager > Achievements not reseted");
+			}
 		});
 	}
 

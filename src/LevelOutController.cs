@@ -146,8 +146,8 @@ public class LevelOutController : MonoBehaviour
             type = TimeOfDayType.daytime;
         }
 
-        // Lights are switched off until the first matching entry is found, then the method
-        // returns. An entry after the match keeps its light's current state, and if nothing
+        // The matching entry's light is switched on and every other entry's light off, so the
+        // previous time of day's light goes out wherever it stands in the list. If nothing
         // matches, every light listed ends up off.
         foreach (TimeOfDay timeOfDay in timeOfDay)
         {
@@ -161,7 +161,7 @@ public class LevelOutController : MonoBehaviour
                 RenderSettings.skybox = timeOfDay.skyBox;
 
                 timeOfDay.directionalLight.gameObject.SetActive(true);
-                return;
+                continue;
             }
             else
             {

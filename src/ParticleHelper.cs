@@ -59,13 +59,13 @@ public class ParticleHelper
         }
     }
     /// <summary>
-    /// The light is cut once emission hits exactly zero.
+    /// The light is cut once emission is down to zero or below.
     /// </summary>
     public void DecreaseRange(float additionalRate)
     {
         if(light == null)
             return;
-        if(part.maxEmission == 0.0f)
+        if(part.maxEmission <= 0.0f)
         {
             light.range = 0.0f;
             return;

@@ -106,6 +106,10 @@ public class ShowroomSelector : MonoBehaviour {
 		}
 		_previousObject = _selectedObject;
 		SetSelectedObject();
+		// With a single car the one selected is not also sent out.
+		if (_previousObject == _selectedObject) {
+			_previousObject = null;
+		}
 
 		if(_direction) {
 			// The new car enters from the side opposite to where the previous one leaves, with z

@@ -40,7 +40,7 @@ public class SpeedUp : MonoBehaviour {
         if (sound != null)
         {
             var go = new GameObject("Sound " + sound.name);
-            // The sound object is parented to the pad's parent and is never destroyed here.
+            // The sound object is parented to the pad's parent and destroys itself after playback.
             go.transform.parent = transform.parent;
             go.transform.position = transform.position;
             go.AddComponent<AudioSource>();
@@ -49,6 +49,7 @@ public class SpeedUp : MonoBehaviour {
             go.GetComponent<AudioSource>().minDistance = 10.0f;
             go.GetComponent<AudioSource>().maxDistance = 50.0f;
             go.GetComponent<AudioSource>().Play();
+            go.AddComponent<DestroyAfterPlayback>();
         }
     }
 }

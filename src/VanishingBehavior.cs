@@ -84,6 +84,8 @@ public class VanishingBehavior  : MonoBehaviour {
         // carried over.
         _material = new Material(Shader.Find("Transparent/Diffuse - ZWrite"));
         _material.mainTexture = _render.material.mainTexture;
+        // Reading material gave the renderer its own copy, which nothing uses from here on.
+        Destroy(_render.material);
         // Assigning this gives the renderer its own material, so other objects that share the old
         // one keep theirs unchanged.
         this._render.material = _material;
@@ -96,6 +98,7 @@ public class VanishingBehavior  : MonoBehaviour {
     /// </summary>
 	private void OnTimeUp()
 	{
+		Destroy (_material);
 		Destroy (this.gameObject);
 	}
 	#endregion

@@ -109,16 +109,15 @@ public class VehicleSoundController : MonoBehaviour
         if (_floatVehicleDrive.currentSurfaceLayer.layer == PhysicLayers.Water)
         {
             movingNoiseSource.clip = waterSurfaceSound;
-            // Surface noise scales with the engine throttle volume, not with its own volume
-            // fields.
-            movingNoiseSource.volume = Mathf.Clamp01((_floatVehicleDrive.throttle) * volumeEngineThrottleSound * 1.0f + (volumeEngineThrottleSound * 0.2f * 1.0f));
+            // Surface noise scales with the throttle and its own surface's volume field.
+            movingNoiseSource.volume = Mathf.Clamp01((_floatVehicleDrive.throttle) * volumeWaterSurfaceSound * 1.0f + (volumeWaterSurfaceSound * 0.2f * 1.0f));
             // The noise is muted while the ray finds no surface below the hull.
             if (!movingNoiseSource.isPlaying) movingNoiseSource.Play();if (movingNoiseSource.volume <= 0.01f || !_floatVehicleDrive.onSurface) { movingNoiseSource.volume = 0.0f; }
         }
         else if (_floatVehicleDrive.currentSurfaceLayer.layer == PhysicLayers.Ground)
         {
             movingNoiseSource.clip = sandSurfaceSound;
-            movingNoiseSource.volume = Mathf.Clamp01((_floatVehicleDrive.throttle) * volumeEngineThrottleSound * 1.0f + (volumeEngineThrottleSound * 0.2f * 1.0f));
+            movingNoiseSource.volume = Mathf.Clamp01((_floatVehicleDrive.throttle) * volumeSandSurfaceSound * 1.0f + (volumeSandSurfaceSound * 0.2f * 1.0f));
             if (!movingNoiseSource.isPlaying) movingNoiseSource.Play(); if (movingNoiseSource.volume <= 0.01f || !_floatVehicleDrive.onSurface) { movingNoiseSource.volume = 0.0f; }
         }
 

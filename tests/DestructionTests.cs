@@ -47,7 +47,8 @@ public class DestructionTests
 		Assert.Equal(1, events);
 		Transform puff = PoolManager.Pools["Effects"].transform.GetChild(0);
 		Assert.Equal("Puff", puff.name);
-		Assert.Equal(at, puff.position);
+		// Raised above the object by twice its height.
+		Assert.Equal(at + Vector3.up * 2, puff.position);
 		Assert.True(Object.FindObjectsOfType<DestroyAfterPlayback>()[0].GetComponent<AudioSource>().isPlaying);
 		EngineHost.Step(10);
 		Assert.Empty(Object.FindObjectsOfType<DestroyAfterPlayback>());

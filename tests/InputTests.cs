@@ -53,6 +53,11 @@ public class InputTests
 		player.GetComponent<MobileControllerAdapter>().enabled = false;
 		EngineHost.Step(2);
 		Assert.Equal(Vector2.zero, player.movement);
+		// A keyboard button stays down in VirtualInput for every physics step it is held.
+		new GameObject("keys").AddComponent<KeyboardController>();
+		EngineHost.SetButton("Fire1", true);
+		EngineHost.Step(2);
+		Assert.True(VirtualInput.GetButton(VirtualInput.Button.Right));
 	}
 
 	[Fact]

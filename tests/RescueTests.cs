@@ -86,6 +86,8 @@ public class RescueTests
 		Assert.Equal(GoatCameraMode.Lookout, s.rig.mode);
 		Typed.Run(s, "click VictimMarker");
 		Assert.True(s.ui.makeMoveButton.gameObject.activeInHierarchy);
+		Typed.Run(s, "click DebrisMarker");
+		Assert.Single(UnityEngine.Object.FindObjectsOfType<GoatCameraTarget>(), m => m.selected);
 		Typed.Run(s, "zoomout");
 		Assert.Equal(GoatCameraMode.Lookout, s.rig.mode);
 		Assert.False(s.ui.descriptionPanel.gameObject.activeSelf);
@@ -137,6 +139,17 @@ public class RescueTests
 		Assert.True(driver == null);
 		Typed.Run(s, "frames 50");
 		Assert.True(boat.position.z > 16);
+	}
+
+	[Fact]
+	public void EachLevelLightsOnlyItsTimeOfDay()
+	{
+		RescueScene s = Open();
+		TimeOfDay[] times = s.game.levelOutController.timeOfDay;
+		Typed.Run(s, "level 11");
+		Assert.Equal(new[] { false, true }, Array.ConvertAll(times, t => t.directionalLight.gameObject.activeSelf));
+		Typed.Run(s, "button 0 down", "button 0 up", "level 1");
+		Assert.Equal(new[] { true, false }, Array.ConvertAll(times, t => t.directionalLight.gameObject.activeSelf));
 	}
 
 	[Theory]

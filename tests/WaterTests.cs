@@ -166,6 +166,7 @@ public class WaterTests
 		VehicleSoundController sound = boat.GetComponent<VehicleSoundController>();
 		sound.waterSurfaceSound = AudioClip.Create("water", 1, 1, 1, false);
 		sound.sandSurfaceSound = AudioClip.Create("sand", 1, 1, 1, false);
+		sound.volumeWaterSurfaceSound = sound.volumeSandSurfaceSound = 0.5f;
 		boat.GetComponent<Player>().movement = new Vector2(0, 1);
 		EngineHost.Step(2);
 		Assert.Equal("water", Source(boat, 5).clip.name);
