@@ -35,7 +35,7 @@ public class Dashboard : MonoBehaviour {
         }
 
         // Shows minutes and seconds only, the same way as the in-game timer.
-        timeSpend.text = string.Format("{0:D2}:{1:D2}", new object[] { GameController.instance.TimeSpend.Minutes, GameController.instance.TimeSpend.Seconds });
+        timeSpend.text = string.Format("{0:D2}:{1:D2}", GameController.instance.TimeSpend.Minutes, GameController.instance.TimeSpend.Seconds);
 
         if (GameController.instance.Extinguished)
         {

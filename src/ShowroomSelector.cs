@@ -152,7 +152,7 @@ public class ShowroomSelector : MonoBehaviour {
 
 		// Starts at 1200 and grows 20% per level above 1, floored at each step. Level 2 gives
 		// 1440, level 3 gives 1728, level 4 gives 2073. Level 1 or lower stays at 1200.
-		int cost = Mathf.FloorToInt(1200);
+		int cost = 1200;
 		for (int i = 1; i < _level; i ++) {
 			cost = Mathf.FloorToInt(cost * 1.2f);
 		}

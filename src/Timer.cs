@@ -70,7 +70,7 @@ public class Timer
 	public static string TimeStatusInString (float seconds)
 	{
 		TimeSpan time = TimeSpan.FromSeconds(Mathf.FloorToInt(seconds));
-		return string.Format("{0:D2}:{1:D2}", new object[]{time.Minutes, time.Seconds});
+		return string.Format("{0:D2}:{1:D2}", time.Minutes, time.Seconds);
 	}
 	#endregion
 	#region PRIVATE_FUNC

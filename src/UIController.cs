@@ -29,6 +29,6 @@ public class UIController : MonoBehaviour {
     public void UpdateTimer(TimeSpan time)
     {
         // Only minutes and seconds are shown; 1 h 2 min 5 s reads "02:05".
-        timerText.text = string.Format("{0:D2}:{1:D2}", new object[]{time.Minutes, time.Seconds});
+        timerText.text = string.Format("{0:D2}:{1:D2}", time.Minutes, time.Seconds);
     }
 }

@@ -56,7 +56,7 @@ public class VanishingBehavior  : MonoBehaviour {
     /// </summary>
 	public void Init()
 	{
-		_timer = new global::Timer ();
+		_timer = new Timer ();
 		_timer.SetTimeLimit = _timeLimit;
 		_timer.StartTimer ();
 		// Runs after the timer starts so fading begins on the next physics step.
