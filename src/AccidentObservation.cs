@@ -62,8 +62,7 @@ public class AccidentObservation : LevelState
             // the markers and the lookout object.
             Dispose();
 
-            LevelState rescueTrip = new RescueTrip(input);
-            return rescueTrip;
+            return new RescueTrip(input);
         }
 
         _timer.Tick();

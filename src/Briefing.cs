@@ -25,9 +25,7 @@ public class Briefing : LevelState
     {
         if (input.gameStarted)
         {
-            LevelState investigationSnapshot = new InvestigationCutscene(input);
-
-            return investigationSnapshot;
+            return new InvestigationCutscene(input);
         }
 
         return this;

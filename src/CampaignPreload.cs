@@ -129,9 +129,7 @@ public class CampaignPreload : LevelState {
                 // briefing begins.
                 input.player.GetComponent<Rigidbody>().velocity = Vector3.up * -5;
 
-                LevelState briefingState = new Briefing(input);
-
-                return briefingState;
+                return new Briefing(input);
             }
         }
 
@@ -144,8 +142,7 @@ public class CampaignPreload : LevelState {
         input.levelOutController.GenerateSpawnsByParentType(type);
         Transform[] spawnPoints = input.levelOutController.GetSpawnsByParentType(type);
         // Assumes at least one Lifeguard spawn. An empty array throws here.
-        Transform level1Spawn = spawnPoints[0];
-        input.SetPlayer(level1Spawn);
+        input.SetPlayer(spawnPoints[0]);
     }
 
     void SetupTarget(GameManager input)

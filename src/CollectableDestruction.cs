@@ -67,8 +67,7 @@ public class CollectableDestruction : Destroyable
 	private ScoringData GetScoreData
 	{
 		get{
-			ScoringData data = new ScoringData(points, type);
-			return data;
+			return new ScoringData(points, type);
 		}
 	}
 }

@@ -42,9 +42,7 @@ public class DayOutroPreload : LevelState {
             PlayerPrefsExt.SetBool(PlayerPrefsExt.PrefKeys.daytimeLevelsComplete, true);
             input.OnReturnToMenu();
 
-            LevelState empty = new Empty();
-
-            return empty;
+            return new Empty();
         }
 
         return this;

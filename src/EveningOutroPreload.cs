@@ -41,9 +41,7 @@ public class EveningOutroPreload : LevelState {
             PlayerPrefsExt.SetBool(PlayerPrefsExt.PrefKeys.eveningLevelsComplete, true);
             input.OnReturnToMenu();
 
-            LevelState empty = new Empty();
-
-            return empty;
+            return new Empty();
         }
             
         return this;

@@ -38,7 +38,7 @@ public class Factory : MonoBehaviour {
 			}	
 		}
 		Debug.LogError("Spawn " + type.ToString() + " can't be found in factory " + name);
-		GameObject p = new GameObject("!!! Empty spawn " + type.ToString() + " from " + name);
+		new GameObject("!!! Empty spawn " + type.ToString() + " from " + name);
 		return null;
 	}
 
@@ -47,19 +47,19 @@ public class Factory : MonoBehaviour {
 	/// marker object is created.
 	/// </summary>
 	public Transform[] GetSpawnsByType(SpawnType type) {
-		Transform[] p = new Transform[0];
+		Transform[] spawns = new Transform[0];
 		foreach(AreaInfo info in areas) {
 			if (info.spawnType == type && info.area.GetSpawn != null) {
-				System.Array.Resize(ref p, p.Length + 1);
-				p[p.Length - 1] = info.area.GetSpawn;
+				System.Array.Resize(ref spawns, spawns.Length + 1);
+				spawns[spawns.Length - 1] = info.area.GetSpawn;
 			}	
 		}
 
-		if (p.Length == 0) {
-			GameObject emptyObject = new GameObject("!!! Empty spawn " + type.ToString() + " from " + name);
+		if (spawns.Length == 0) {
+			new GameObject("!!! Empty spawn " + type.ToString() + " from " + name);
 		}
 
-		return p;
+		return spawns;
 	}
 
 	public SpawnArea GetSpawnAreaByType(SpawnType type) {
@@ -87,8 +87,7 @@ public class Factory : MonoBehaviour {
 				return info.area.Spawn(spawnObject);
 			}	
 		}
-		GameObject p = new GameObject("!!! Empty spawn " + type.ToString() + " from " + name);
-		return p.transform;
+		return new GameObject("!!! Empty spawn " + type.ToString() + " from " + name).transform;
 	}
 
 	/// <summary>
@@ -106,14 +105,13 @@ public class Factory : MonoBehaviour {
 				info.area.Spawn(spawnObject);
 			}	
 		}
-		GameObject p = new GameObject("!!! Empty spawn " + type.ToString() + " from " + name);
-		return p.transform;
+		return new GameObject("!!! Empty spawn " + type.ToString() + " from " + name).transform;
 	}
 
 	public virtual void MultiSpawnsByType(GameObject[] prefabsToSpawn , SpawnType type) {
 		if(prefabsToSpawn.Length == 0) {
 			Debug.LogError("Can't spawn " + type.ToString() + " in factoty " + name);
-			GameObject z = new GameObject("!!! Empty spawn " + type.ToString() + " from " + name);
+			new GameObject("!!! Empty spawn " + type.ToString() + " from " + name);
 			return;
 		}
 		

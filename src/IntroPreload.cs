@@ -42,9 +42,7 @@ public class IntroPreload : LevelState
             PlayerPrefsExt.SetBool(PlayerPrefsExt.PrefKeys.firstStart, true);
             input.OnReturnToMenu();
 
-            LevelState empty = new Empty();
-
-            return empty;
+            return new Empty();
         }
 
         return this;

@@ -43,19 +43,16 @@ public class InvestigationTrip : LevelState {
 			// reads it.
 			Dispose();
 			input.SetFailReason("You took too much damage");
-			LevelState newState = new Failure(input);						
-			return newState;
+			return new Failure(input);
 		}		
 		if (_timeUp) {
 			Dispose();			
 			input.SetFailReason("Time is up");
-			LevelState newState = new Failure(input);						
-			return newState;
+			return new Failure(input);
 		}
         if (_checkpointReached) {
 			Dispose ();			
-            LevelState newState = new AccidentObservation(input); 
-			return newState;
+			return new AccidentObservation(input);
 		}
 
         input.UpdateHealth(_player.GetComponent<Player>().health);

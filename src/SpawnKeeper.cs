@@ -64,9 +64,7 @@ public class SpawnKeeper : MonoBehaviour {
 		
 		Debug.LogError(name + " can't find spawn : " + type.ToString());
 
-		GameObject emptyObj = new GameObject("Empty target spawn");
-
-		return emptyObj.transform;
+		return new GameObject("Empty target spawn").transform;
 	}
 
 	public void Dispose() {

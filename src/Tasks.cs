@@ -23,9 +23,7 @@ public class TaskParser
     {
         // Carriage returns, newlines and tabs are removed before the XML is read. This also
         // removes them from text inside attributes and elements.
-        Course course = Course.FromXmlString(doc.text.Replace("\r", string.Empty).Replace("\n", string.Empty).Replace("\t", string.Empty));
-
-        return course;
+        return Course.FromXmlString(doc.text.Replace("\r", string.Empty).Replace("\n", string.Empty).Replace("\t", string.Empty));
     }
 }
 

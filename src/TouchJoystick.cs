@@ -116,8 +116,6 @@ public class TouchJoystick : MonoBehaviour
 		//relative mouse position to perfrom calculations
 		Camera cam = NGUITools.FindCameraForLayer(gameObject.layer);
 		Vector3 wp = cam.ScreenToWorldPoint(screenPos);
-		Vector3 p = back.transform.worldToLocalMatrix.MultiplyPoint3x4(wp);
-		
-		return p;
+		return back.transform.worldToLocalMatrix.MultiplyPoint3x4(wp);
 	}
 }

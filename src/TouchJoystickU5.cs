@@ -57,8 +57,7 @@ public class TouchJoystickU5 : MonoBehaviour {
 			float middleSin = p.y / Vector3.Magnitude(p);
 			float middleCos = p.x / Vector3.Magnitude(p);
 			Vector3 middleP = new Vector3(localRadius * middleCos, localRadius * middleSin, 0.0f);
-			Vector3 finalP = new Vector3(middleP.x + centerPoint.x, middleP.y + centerPoint.y, 0.0f);
-			return finalP;
+			return new Vector3(middleP.x + centerPoint.x, middleP.y + centerPoint.y, 0.0f);
         }
 
 		return inputPoisition;
