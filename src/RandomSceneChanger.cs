@@ -16,7 +16,7 @@ public class RandomSceneChanger : MonoBehaviour {
         int sceneIndex = Random.Range(1, scenesRange);
         // The scene index doubles as a Rooms value, so their orders must agree.
         string value = System.Enum.GetName(typeof(Rooms), sceneIndex);
-        PlayerPrefs.SetString("Room", value);
+        PlayerPrefs.SetString(Param.ROOM, value);
         Application.LoadLevel(sceneIndex);
     }
 }

@@ -54,8 +54,8 @@ public class Success : LevelState {
 		int id = input.levelInController.GetCurrentLevel().info.id;
 		SaveLoader.SaveLevelPoints(id, totalScorePoints);
 		SaveLoader.SaveLevelStatus(id, CourseStatus.complete);
-		// Unlocks the next level only when its stored status is 0; any other status is left as is.
-		if (SaveLoader.LoadLevelStatus(id + 1) == 0) {
+		// Unlocks the next level only while it is unavailable; any other status is left as is.
+		if (SaveLoader.LoadLevelStatus(id + 1) == CourseStatus.unavailable) {
 			SaveLoader.SaveLevelStatus(id + 1, CourseStatus.available);
 		}
 
