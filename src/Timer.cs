@@ -51,9 +51,9 @@ public class Timer
 		if (!_timerStarted)
 			return;
 		
-		TimeSpan dateTime = DateTime.Now - _lastTime;
+		TimeSpan elapsed = DateTime.Now - _lastTime;
 		// Past the limit, OnTimeUp stops the timer, so later Tick calls do nothing.
-		if (dateTime.TotalSeconds > this._timeLimit)
+		if (elapsed.TotalSeconds > this._timeLimit)
 			this.OnTimeUp ();
 	}
 	/// <summary>
