@@ -114,11 +114,11 @@ public class AccidentObservation : LevelState
         // Markers are parented under the on-state of UI screen 7.
         GameObject marker = NGUITools.AddChild(GameRoot.Game.uiManager.Screens[7].stateOn, customMarkerPrefab.gameObject);
 
-        Marker3D destructionMarker = marker.GetComponent<Marker3D>();
+        Marker3D clueMarker = marker.GetComponent<Marker3D>();
 
-        destructionMarker.targetTransform = targetTransform;
+        clueMarker.targetTransform = targetTransform;
         marker.GetComponent<GoatCameraTarget>().type = targetTransform.GetComponent<ClueInfo>().type;
-        _markers.Add(destructionMarker);
+        _markers.Add(clueMarker);
         _markers[_markers.Count - 1].GetComponent<GoatCameraTarget>().ClickEvent += MarkerSelected;
         _markers[_markers.Count - 1].GetComponent<GoatCameraTarget>().description = targetTransform.GetComponent<ClueInfo>().description;
     }
